@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class ScrollImg : FSprite
+{
+    public bool isAlive;
+
+    public ScrollImg(string imgName)
+        : base("trees_front")
+    {
+        FAtlasManager _atlasManager = Futile.atlasManager;
+        this.element = _atlasManager.GetElementWithName(imgName);
+        this.reset();
+    }
+
+    public void reset()
+    {
+        this.isAlive = true;
+    }
+}
