@@ -230,7 +230,7 @@ public class PlayState : FContainer
         {
             if (UnityEngine.Input.GetMouseButtonDown(0))
             {
-                if (UnityEngine.Input.mousePosition.y < Futile.screen.height - 32)
+                if (UnityEngine.Input.mousePosition.y < UnityEngine.Screen.height - 32)
                 {
                     bool wasTouchInChimney = false;
                     for (int i = 0; i < this.chimneys.Count && !wasTouchInChimney; i++)
@@ -410,7 +410,7 @@ public class PlayState : FContainer
         {
             if (this.houses[i].isAlive)
             {
-                if (houses[i].x + houses[i].width / 2 < 0)
+                if (this.x + houses[i].x + houses[i].width / 2 < 0)
                 {
                     this.RemoveChild(this.houses[i]);
                     this.houses[i].isAlive = false;
