@@ -43,6 +43,24 @@ public abstract class GameTest : IDisposable
 		this.host.Click(568, 300);
 	}
 
+	// a left-hand house just ahead of the moose: it runs into its wall, and the game-over screen grows into view
+	protected void Crash()
+	{
+		float nextWaveX = this.Play.nextWaveX;
+		this.Play.nextWaveX = this.Play.moose.x + 100f;
+		this.Play.spawnHouse(0, 0);
+		this.Play.nextWaveX = nextWaveX;
+		this.host.Wait(2f);
+	}
+
+	// what is drawn with its centre at window pixel (x, y), or null
+	protected string DrawnAt(int x, int y)
+	{
+		string at = " at (" + x + ", " + y + ")";
+		string line = this.host.Screen().Find(l => l.EndsWith(at));
+		return line == null ? null : line.Substring(0, line.Length - at.Length);
+	}
+
 	protected bool Shows(string what)
 	{
 		return this.host.Screen().Exists(line => line.StartsWith(what + " at ("));
