@@ -43,13 +43,19 @@ public abstract class GameTest : IDisposable
 		this.host.Click(568, 300);
 	}
 
+	// spawns with PlayState's own spawn method at x in the play field, then puts the next wave back where it was
+	protected void SpawnAt(float x, Action spawn)
+	{
+		float nextWaveX = this.Play.nextWaveX;
+		this.Play.nextWaveX = x;
+		spawn();
+		this.Play.nextWaveX = nextWaveX;
+	}
+
 	// a left-hand house just ahead of the moose: it runs into its wall, and the game-over screen grows into view
 	protected void Crash()
 	{
-		float nextWaveX = this.Play.nextWaveX;
-		this.Play.nextWaveX = this.Play.moose.x + 100f;
-		this.Play.spawnHouse(0, 0);
-		this.Play.nextWaveX = nextWaveX;
+		this.SpawnAt(this.Play.moose.x + 100f, () => this.Play.spawnHouse(0, 0));
 		this.host.Wait(2f);
 	}
 

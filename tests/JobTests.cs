@@ -84,9 +84,7 @@ public class JobTests : GameTest
 	public void Job07_TouchingAChimneyDeliversAPresent()
 	{
 		this.StartRound();
-		this.Play.nextWaveX = 600f;
-		this.Play.spawnChimney();
-		this.Play.nextWaveX = 2400f;
+		this.SpawnAt(600f, () => this.Play.spawnChimney());
 		this.host.Click(this.Play.x + 720f, 450f);
 		Assert.Contains("Sound: throwPresent", this.console.ToString());
 		Assert.DoesNotContain("Sound: jump", this.console.ToString());

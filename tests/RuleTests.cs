@@ -10,9 +10,7 @@ public class RuleTests : GameTest
 	public void HousesThatLeftTheScreenAreFreed()
 	{
 		this.StartRound();
-		this.Play.nextWaveX = -200f;
-		this.Play.spawnHouse(1, 0);
-		this.Play.nextWaveX = 2400f;
+		this.SpawnAt(-200f, () => this.Play.spawnHouse(1, 0));
 		House house = Field<List<House>>(this.Play, "houses")[0];
 		this.host.Wait(1f);
 		Assert.False(house.isAlive);
@@ -70,9 +68,7 @@ public class RuleTests : GameTest
 	public void OnAPhoneATouchNearAChimneyThrowsAPresentAndOneFartherJumps()
 	{
 		this.StartRound(RuntimePlatform.IPhonePlayer);
-		this.Play.nextWaveX = 600f;
-		this.Play.spawnChimney();
-		this.Play.nextWaveX = 2400f;
+		this.SpawnAt(600f, () => this.Play.spawnChimney());
 		// the chimney is 80 wide at x 720: a touch counts up to 20 beyond its side
 		this.host.Click(this.Play.x + 778f, 450f);
 		Assert.Contains("Sound: throwPresent", this.console.ToString());
@@ -97,9 +93,7 @@ public class RuleTests : GameTest
 	string FallOntoAHouse(int houseType, float belowTheRoof)
 	{
 		this.StartRound();
-		this.Play.nextWaveX = this.Play.moose.x - 120f;
-		this.Play.spawnHouse(houseType, 0);
-		this.Play.nextWaveX = 2400f;
+		this.SpawnAt(this.Play.moose.x - 120f, () => this.Play.spawnHouse(houseType, 0));
 		this.Play.moose.y = this.Play.groundY + 370f - belowTheRoof + 90f;
 		this.Play.moose.isOnGround = false;
 		this.host.Wait(0.1f);
