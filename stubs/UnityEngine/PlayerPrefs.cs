@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public static class PlayerPrefs
 	{
-		static string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "JingleMoose", "PlayerPrefs.txt");
+		static string filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify), "JingleMoose", "PlayerPrefs.txt");
 		static Dictionary<string, int> values;
 
 		// where the values are kept; setting it reads that file anew (a test keeps its own)
