@@ -51,6 +51,10 @@ public class JobTests : GameTest
 		this.StartRound();
 		this.host.Wait(1.5f);
 		Assert.True(this.Play.x < -300f && this.Play.moose.maxVelX > Moose.INIT_MAX_VEL_X);
+		Moose running = new Moose();
+		running.behavior = "run";
+		running.Update(0.05f);
+		Assert.Equal("moose_run2", running.element.name);
 		this.host.Click(568, 300);
 		Assert.Contains("Sound: jump", this.console.ToString());
 		Assert.False(this.Play.moose.isOnGround);

@@ -109,6 +109,7 @@ public class Moose : FSprite
 				}
 				timePassed = 0;
 			}
+			this.element = runAnim[currentFrame];
 		}
 		else if(behavior == "jump"){
 			this.element = jumpElem;
