@@ -38,13 +38,13 @@ public class Moose : FSprite
 
 		this.hitBox = new Rect();
 		
-		FAtlasManager atlary = Futile.atlasManager;
+		FAtlasManager atlasManager = Futile.atlasManager;
 		//load in sprites for animation
 		runAnim = new FAtlasElement[runFrameCount];
 		for (int i = 1; i <= runFrameCount; i++) {
-			runAnim[i-1] = atlary.GetElementWithName("moose_run" + i);
+			runAnim[i-1] = atlasManager.GetElementWithName("moose_run" + i);
 		}
-		jumpElem = atlary.GetElementWithName("moose_jump1");
+		jumpElem = atlasManager.GetElementWithName("moose_jump1");
 		
 		reset();
 	}

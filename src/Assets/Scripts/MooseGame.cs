@@ -7,10 +7,10 @@ public class MooseGame : MonoBehaviour {
 	void Start () {
 	
 		//initialize stage
-		FutileParams prefy = new FutileParams(true, true, false, false);
-		prefy.AddResolutionLevel(Screen.width, 1f, 1f, ""); //no suffixes
-		prefy.origin = new Vector2(0f,0f);
-		Futile.instance.Init(prefy);
+		FutileParams futileParams = new FutileParams(true, true, false, false);
+		futileParams.AddResolutionLevel(Screen.width, 1f, 1f, ""); //no suffixes
+		futileParams.origin = new Vector2(0f,0f);
+		Futile.instance.Init(futileParams);
 
 		//cache vars for current width/height of device
 		float cWidth 	= Futile.screen.width;

@@ -7,8 +7,7 @@ public class ScrollImg : FSprite
     public ScrollImg(string imgName)
         : base("trees_front")
     {
-        FAtlasManager _atlasManager = Futile.atlasManager;
-        this.element = _atlasManager.GetElementWithName(imgName);
+        this.element = Futile.atlasManager.GetElementWithName(imgName);
         this.reset();
     }
 
