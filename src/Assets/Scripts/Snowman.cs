@@ -14,18 +14,18 @@ public class Snowman : FSprite
 
 	public FAtlasElement deadElem;
 
-	public Vector2 vel = default(Vector2);
+	public Vector2 vel;
 
 	public Snowman() : base("snowman")
 	{
 		FAtlasManager atlasManager = Futile.atlasManager;
 		this.liveElem = atlasManager.GetElementWithName("snowman");
 		this.deadElem = atlasManager.GetElementWithName("snowman_headless");
-		this.hitBox = default(Rect);
-		this.hitBox.width = base.width - 54f - 56f;
-		this.hitBox.height = base.height - 6f - 6f;
-		this.hitBox.x = -base.width / 2f + 54f;
-		this.hitBox.y = -base.height / 2f + 6f;
+		this.hitBox = new Rect();
+		this.hitBox.width = this.width - 54f - 56f;
+		this.hitBox.height = this.height - 6f - 6f;
+		this.hitBox.x = -this.width / 2f + 54f;
+		this.hitBox.y = -this.height / 2f + 6f;
 		this.reset();
 	}
 
@@ -35,7 +35,7 @@ public class Snowman : FSprite
 		this.isAlive = true;
 		this.isDying = false;
 		this.isFlying = false;
-		base.element = this.liveElem;
+		this.element = this.liveElem;
 		this.vel.x = 1000f;
 		this.vel.y = 2000f;
 	}
@@ -45,10 +45,10 @@ public class Snowman : FSprite
 		if (this.isAlive && this.isFlying)
 		{
 			this.rotation += 180f * dt;
-			base.x += this.vel.x * dt;
+			this.x += this.vel.x * dt;
 			this.vel.y -= 6000f * dt;
-			base.y += this.vel.y * dt;
-			if (base.y + base.height / 2f < 0f)
+			this.y += this.vel.y * dt;
+			if (this.y + this.height / 2f < 0f)
 			{
 				this.isAlive = false;
 			}
@@ -63,6 +63,6 @@ public class Snowman : FSprite
 	public void hitByPlayer()
 	{
 		this.isDying = true;
-		base.element = this.deadElem;
+		this.element = this.deadElem;
 	}
 }
